@@ -3,9 +3,6 @@ using ViewModels;
 
 namespace EntityDAL.Respostories
 {
-    /// <summary>
-    /// Storage of roles in the Roles table.
-    /// </summary>
     public interface IRoleRepository
     {
         IList<RoleViewModel> GetRoles();

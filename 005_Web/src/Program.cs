@@ -1,4 +1,4 @@
-using System.Text;
+using System.Linq;
 using BLL;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -17,14 +17,9 @@ app.MapPost("/", (HttpRequest request) =>
 });
 app.Run("http://localhost:64000");
 
-// The roles as a form of checkboxes, submitted by the Save changes link.
 static IResult HomePage()
 {
-    var html = new StringBuilder("<form method=\"post\">");
-    foreach (var role in new Roles().GetRoles())
-    {
-        html.Append($"<p><input type=\"checkbox\" id=\"IsInRole\" name=\"IsInRole{role.Id}\"{(role.IsInRole ? " checked" : "")}> {role.Name}</p>");
-    }
-    html.Append("<a href=\"javascript:document.forms[0].submit()\">Save changes</a></form>");
-    return Results.Content(html.ToString(), "text/html");
+    return Results.Content("<form method=\"post\">" + string.Concat(new Roles().GetRoles().Select(role =>
+        $"<p><input type=\"checkbox\" id=\"IsInRole\" name=\"IsInRole{role.Id}\"{(role.IsInRole ? " checked" : "")}> {role.Name}</p>"))
+        + "<a href=\"javascript:document.forms[0].submit()\">Save changes</a></form>", "text/html");
 }
