@@ -41,7 +41,7 @@ namespace TestStudioProject
             var safeConnection = new SqlConnectionStringBuilder(myConnection);
             safeConnection.Remove("Password");
             Log.WriteLine(safeConnection.ConnectionString);
-            var conn = new SqlConnection(myConnection);
+            using var conn = new SqlConnection(myConnection);
             conn.Open();
             Log.WriteLine(conn.Database);
             
@@ -50,7 +50,7 @@ namespace TestStudioProject
   
             // Each row's Name is logged; when Roles is empty nothing is written and the step still
             // passes.
-            var myReader = myCommand.ExecuteReader();
+            using var myReader = myCommand.ExecuteReader();
             
             while (myReader.Read())
             {
@@ -58,7 +58,6 @@ namespace TestStudioProject
             }
             myReader.Close();
 
-            // Not reached if a query step throws, so the connection is then left open.
             conn.Close();
 
         }
