@@ -31,8 +31,7 @@ namespace TestStudioProject
             // The absolute tag index is read before hovering so the checkbox can be found again
             // afresh by position in the live page.
             int tagIndex = this.Pages.HomePage.IsInRole1CheckBox.BaseElement.AbsoluteTagIndex;
-            HtmlInputCheckBox control = new HtmlInputCheckBox(); 
-            (this.Pages.HomePage.IsInRole1CheckBox as HtmlControl).MouseHover();         
+            this.Pages.HomePage.IsInRole1CheckBox.MouseHover();
             // Re-finding by tag index gets a new element reference; the checkbox is then ticked.
             base.ActiveBrowser.Find.ByExpression<HtmlInputCheckBox>("TagIndex=" + tagIndex).Check(true, true);
         }      
