@@ -24,24 +24,24 @@ namespace TestStudioProject
         [CodedStep(@"New Coded Step")]
         public void EntityTest_CodedStep() {
 
-            var myAsmbly = Assembly.GetExecutingAssembly();
-            Log.WriteLine(myAsmbly.ManifestModule.Name);
+            var myAssembly = Assembly.GetExecutingAssembly();
+            Log.WriteLine(myAssembly.ManifestModule.Name);
             Log.WriteLine(ExecutionContext.DeploymentDirectory);
             // The configuration file is opened by the assembly's module name inside the deployment
             // directory, so it must be deployed alongside the test assembly.
-            var config = ConfigurationManager.OpenExeConfiguration(Path.Combine(ExecutionContext.DeploymentDirectory, myAsmbly.ManifestModule.Name));
+            var config = ConfigurationManager.OpenExeConfiguration(Path.Combine(ExecutionContext.DeploymentDirectory, myAssembly.ManifestModule.Name));
 
 
             Assert.IsNotNull(config);
             // Throws if no connection string named TempDataBaseEntities2 exists, since the indexer
             // then returns null.
-            var myConnection = config.ConnectionStrings.ConnectionStrings[$"TempDataBaseEntities2"].ConnectionString;
+            var myConnectionString = config.ConnectionStrings.ConnectionStrings["TempDataBaseEntities2"].ConnectionString;
             // The password is stripped from a copy before logging; the full string is still used
             // to connect.
-            var safeConnection = new SqlConnectionStringBuilder(myConnection);
+            var safeConnection = new SqlConnectionStringBuilder(myConnectionString);
             safeConnection.Remove("Password");
             Log.WriteLine(safeConnection.ConnectionString);
-            using var conn = new SqlConnection(myConnection);
+            using var conn = new SqlConnection(myConnectionString);
             conn.Open();
             Log.WriteLine(conn.Database);
             
